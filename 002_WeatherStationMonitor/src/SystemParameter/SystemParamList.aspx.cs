@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Web;
+using System.Web.UI.WebControls;
+using WeatherStationMonitor.BLL;
+using WeatherStationMonitor.Model;
+
+namespace WeatherStationMonitor.SystemParameter
+{
+    public partial class SystemParamList : System.Web.UI.Page
+    {
+
+        SysParamBLL sysParamBLL = new SysParamBLL();
+        public string StrHtml1;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                List<SysParam> ds = sysParamBLL.GetList();
+                StringBuilder strHtml = new StringBuilder();
+                foreach (var item in ds)
+                {
+                    
+                    strHtml.Append("{ A0: '" + item.SysParamName + "', A1: '" + item.SysParamType + "', A2: '" + item.SysParamValue + "', A3: '" + item.Comments + "' },");
+
+                }
+
+                StrHtml1 = strHtml.ToString();
+            }
+        }
+
+        protected void BtnEndit_Click(object sender, EventArgs e)
+        {
+            var s1 = this.page2_jEdit1.Value;
+            var s3 = this.page2_jEdit3.Value;
+            var s2 = this.page2_jEdit2.Value;
+            var s4 = this.page2_jEdit4.Value;
+
+            SysParam sysParam = new SysParam();
+            sysParam.SysParamName = s1;
+            sysParam.SysParamType = s3;
+            sysParam.SysParamValue = s2;
+            sysParam.Comments = s4;
+
+            if (sysParamBLL.EditStations(sysParam))
+            {
+                Response.Redirect("SystemParamList.aspx");
+            }
+        }
+    }
+}

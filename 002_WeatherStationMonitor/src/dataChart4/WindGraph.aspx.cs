@@ -1,0 +1,118 @@
+using System;
+using System.Text;
+using WeatherStationMonitor.BLL;
+using WeatherStationMonitor.Model;
+
+namespace WeatherStationMonitor.dataChart4
+{
+    public class windGraph : System.Web.UI.Page
+    {
+        protected System.Web.UI.HtmlControls.HtmlForm form1;
+        protected System.Web.UI.HtmlControls.HtmlInputText page1_jEdit1;
+        protected System.Web.UI.HtmlControls.HtmlSelect page1_jComboBox1;
+
+        public string TimeSpan1 { get; set; }
+        public string Date { get; set; }
+        public string StrHtml { get; set; }
+        public string[] strData;
+        public string datetimeStart;
+        public string datetimeEnd;
+        public string StationID;
+        public string outStationID;
+        public string outWindDirection;
+        public string outTime;
+        public string outWindSpeed;
+        public string outQ0009;
+        public string outQ0017;
+        public string outQ0029;
+        public string SQLQuery;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (IsPostBack)
+            {
+                TimeSpan1 = Request.Form["page1_jEdit1"];
+                strData = TimeSpan1.Split('-');
+                datetimeStart = strData[0];
+                datetimeEnd = strData.Length > 1 ? strData[1] : "";
+
+                StationID = Request.Form["page1_jComboBox1"];
+
+                
+                if (datetimeStart == "" || datetimeEnd == "")
+                {
+                    DateTime dateTime = DateTime.Now;
+                    this.Date = dateTime.ToShortDateString();
+                    StringBuilder builder1 = new StringBuilder();
+                    StringBuilder builder2 = new StringBuilder();
+                    for (int i = 0; i < 10; i++)
+                    {
+                        builder1.AppendFormat("<tr><td height='28'align='center' >{0}</td><td align='center'>{1}</td><td align='center'>{2}</td><td align='center'>{3}</td><td align='center'>{4}</td><td align='center'>{5}</td><td align='center'>{6}</td><td align='center'>{7}</td><td align='center'>{8}</td><td align='center'>{9}</td><td align='center'>{10}</td><td>{11}</td><td>{12}</td></tr>", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;");
+                    }
+                    this.StrHtml = builder1.ToString();
+                 
+
+                }
+                else
+                {
+                    StringBuilder builder1 = new StringBuilder();
+                    StringBuilder builder2 = new StringBuilder();
+                    StringBuilder builder3 = new StringBuilder();
+
+                    
+                    SQLQuery = windGraph.GetSql(datetimeStart, datetimeEnd, StationID);
+
+                    hisdataBLL hisdataBLL = new hisdataBLL();
+                    System.Collections.Generic.List<Winds> results = hisdataBLL.GetList(SQLQuery);
+
+                    foreach (Winds winds in results)
+                    {
+                        builder2.AppendFormat("'{0}',", winds.DataTime.ToShortTimeString());
+                        builder3.AppendFormat("{0},", winds.WindSpeed);
+                    }
+
+                    outTime = builder2.ToString();
+                    outWindSpeed = builder3.ToString();
+                   
+                }
+
+                    
+            }
+            else
+            {
+                StringBuilder builder1 = new StringBuilder();
+                StringBuilder builder2 = new StringBuilder();
+                StringBuilder builder3 = new StringBuilder();
+                SQLQuery = windGraph.GetSql("2018/10/15 10:00:36", "2018/10/15 10:52:36", "T0001");
+                hisdataBLL hisdataBLL = new hisdataBLL();
+                System.Collections.Generic.List<Winds> results = hisdataBLL.GetList(SQLQuery);
+                foreach (Winds winds in results)
+                {
+                    builder2.AppendFormat("'{0}',", winds.DataTime.ToShortTimeString());
+                    builder3.AppendFormat("{0},", winds.WindSpeed);
+                }
+                outTime = builder2.ToString();
+                outWindSpeed = builder3.ToString();
+            }
+        
+          
+
+          
+        }
+
+        public static string GetSql(string datetimeStart, string datetimeEnd, string StationID)
+        {
+
+            string strQuery;
+
+            strQuery = "select  *  from T_HisData where stationId='";
+            strQuery = strQuery + EscapeSqlValue(StationID) + "' AND DataTime BETWEEN '" + EscapeSqlValue(datetimeStart) + "' And '" + EscapeSqlValue(datetimeEnd) + "';";
+            return strQuery;
+        }
+
+        private static string EscapeSqlValue(string value)
+        {
+            return value == null ? null : value.Replace("'", "''");
+        }
+    }
+}

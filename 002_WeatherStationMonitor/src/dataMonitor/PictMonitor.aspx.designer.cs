@@ -1,0 +1,7 @@
+namespace WeatherStationMonitor.dataMonitor
+{
+    public partial class PictMonitor
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}
