@@ -97,13 +97,14 @@ namespace WeatherStationMonitor.DAL
 
 
         /// <summary>
-        /// Opens a OracleConnection with the given connection string; no command is executed.
+        /// Runs the command on a new OracleConnection with the given connection string; closing the
+        /// reader closes the connection.
         /// </summary>
         /// <param name="connectionString">a valid connection string for a OracleConnection</param>
         /// <param name="commandType">the CommandType (stored procedure, text, etc.)</param>
         /// <param name="commandText">the stored procedure name or SQL command</param>
         /// <param name="commandParameters">an array of OracleParamters</param>
-        /// <returns>Always null</returns>
+        /// <returns>the reader over the command's results</returns>
         public static OracleDataReader ExecuteReader(string connectionString, CommandType commandType, string commandText, params OracleParameter[] commandParameters)
         {
             if (connectionString == null || connectionString.Length == 0) throw new ArgumentNullException("connectionString");
@@ -112,8 +113,10 @@ namespace WeatherStationMonitor.DAL
             {
                 conn = new OracleConnection(connectionString);
                 conn.Open();
-
-                return null;
+                OracleCommand cmd = new OracleCommand(commandText, conn);
+                cmd.CommandType = commandType;
+                cmd.Parameters.AddRange(commandParameters);
+                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch
             {

@@ -131,7 +131,7 @@ namespace WeatherStationMonitor.DAL
             return value;
         }
 
-        /// <summary>执行SqlDataReader </summary>
+        /// <summary>执行命令并返回SqlDataReader,关闭读取器时一并关闭连接</summary>
         public static SqlDataReader ExecuteReader(string connectionString, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
         {
             if (connectionString == null || connectionString.Length == 0)
@@ -143,7 +143,10 @@ namespace WeatherStationMonitor.DAL
             {
                 conn = new SqlConnection(connectionString);
                 conn.Open();
-                return null;
+                SqlCommand cmd = new SqlCommand(commandText, conn);
+                cmd.CommandType = commandType;
+                cmd.Parameters.AddRange(commandParameters);
+                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch
             {
