@@ -1,0 +1,48 @@
+using System;
+using System.Net;
+using WeatherStationMonitor.BLL;
+using WeatherStationMonitor.Model;
+using Xunit;
+
+namespace WeatherStationMonitor.Tests
+{
+    /// <summary>login.aspx and Default.aspx in the running site.</summary>
+    public class StartPageTests
+    {
+        public StartPageTests()
+        {
+            DAL.SqlHelper.ExecuteNonQuery("delete from T_UserInfo");
+            new UserInfoBLL().AddUserInfo(new UserInfo { UserName = "admin", UserPass = "123456", RegTime = DateTime.Now });
+        }
+
+        [Fact]
+        public void Login_RightPairRedirectsToDefault()
+        {
+            var response = new Site().Post("login.aspx", "txtName", "admin", "txtPwd", "123456");
+            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+            Assert.EndsWith("/Default.aspx", response.Headers.Location.ToString());
+        }
+
+        [Fact]
+        public void Login_WrongPairShowsTheMessageAndTheNameComesBackFromTheCookie()
+        {
+            var site = new Site();
+            var response = site.Post("login.aspx", "txtName", "admin", "txtPwd", "wrong");
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Assert.Contains("<span id=\"outText\">用户名或密码错误！</span>", response.Content.ReadAsStringAsync().Result);
+            Assert.Equal("admin", site.Cookies.GetCookies(new Uri(Site.Root))["userName"].Value);
+
+            Assert.Contains("name=\"txtName\" value=\"admin\"", site.Text("login.aspx"));
+            Assert.Contains("name=\"txtName\" value=\"\"", new Site().Text("login.aspx"));
+        }
+
+        [Fact]
+        public void Default_PutsTheRoutedPageInTheFrame()
+        {
+            var site = new Site();
+            Assert.Contains("src=\"stationMage1/LostStatistics.aspx\"", site.Text("Default.aspx?moduleId=qualityControl-LostStatistics"));
+            Assert.Contains("src=\"MainPage4/monitorstatus.aspx\"", site.Text("Default.aspx?moduleId=unknown"));
+            Assert.Contains("href=\"Default.aspx?moduleId=SystemParameter-SystemParamList\"", site.Text("Default.aspx"));
+        }
+    }
+}
