@@ -48,6 +48,11 @@ namespace WeatherStationMonitor.dataChart
             }
         }
 
+        /// <summary>Button2 renders GridView1 on its own for the export, outside the form.</summary>
+        public override void VerifyRenderingInServerForm(Control control)
+        {
+        }
+
         protected void GridView1_SelectedIndexChanged(object sender, EventArgs e)
         {
 
