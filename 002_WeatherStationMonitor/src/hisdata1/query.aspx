@@ -17,13 +17,8 @@
         <table id="rows" border="1" cellspacing="0" cellpadding="4">
             <tr><th>台站号</th><th>时间</th><th>风速</th><th>风向</th><th>2分钟风速</th><th>2分钟风向</th><th>10分钟风速</th><th>10分钟风向</th><th>最大风速</th><th>最大风速风向</th><th>最大风速时间</th><th>极大风速</th><th>极大风速风向</th><th>极大风速时间</th><th>分钟雨量</th><th>小时雨量</th><th>气温</th><th>最高气温</th><th>最高气温时间</th><th>最低气温</th><th>最低气温时间</th><th>相对湿度</th><th>最小相对湿度</th><th>最小相对湿度时间</th><th>水气压</th><th>露点温度</th><th>本站气压</th><th>最高本站气压</th><th>最高本站气压时间</th><th>最低本站气压</th><th>最低本站气压时间</th></tr>
         </table>
-        <script>
-            var rows = [<%= StrHtml %>];
-            rows.forEach(function (row) {
-                var tr = document.getElementById('rows').insertRow(-1);
-                for (var i = 0; i <= 30; i++) tr.insertCell(-1).textContent = row['A' + i];
-            });
-        </script>
+        <script src="../js/grid.js"></script>
+        <script>fillGrid('rows', [<%= StrHtml %>]);</script>
     </form>
 </body>
 </html>
