@@ -7,5 +7,6 @@ dotnet build WeatherStationMonitor.slnx
 mkdir -p 002_WeatherStationMonitor/src/App_Data
 source web/start.sh 002_WeatherStationMonitor/src/App_Data/WeatherStationMonitor.db
 trap stop_site EXIT
+trap "exit 130" INT TERM
 echo "Serving http://127.0.0.1:8080/login.aspx (Ctrl+C stops)"
 wait
