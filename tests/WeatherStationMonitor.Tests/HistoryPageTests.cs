@@ -1,5 +1,4 @@
 using System;
-using System.Net.Http;
 using System.Text;
 using WeatherStationMonitor.BLL;
 using WeatherStationMonitor.DAL;
@@ -29,22 +28,17 @@ namespace WeatherStationMonitor.Tests
             SqlHelper.ExecuteNonQuery("update T_HisData set AirPressure=1002, AirPressureMinTime='2026-11-08 10:20:00', Voltage=12.25 where AirTemperature=20.5");
         }
 
-        static string Body(HttpResponseMessage response)
-        {
-            return response.Content.ReadAsStringAsync().Result;
-        }
-
         [Fact]
         public void Query_RowsOfTheStationOrOfAllInTheRange()
         {
-            string station = Body(site.Post("hisdata1/query.aspx", "page1_jComboBox1", "T0001", "page1_jEdit1", Range, "page1_jButton1", "查询"));
+            string station = Site.Body(site.Post("hisdata1/query.aspx", "page1_jComboBox1", "T0001", "page1_jEdit1", Range, "page1_jButton1", "查询"));
             Assert.Contains("{ A0: 'T0001', A1: '" + Day.AddHours(10.5) + "', A2: '4.5'", station);
             Assert.Contains("A26: '1002', A27: '1015', A28: '" + Day.AddHours(10.5).ToShortTimeString() + "', A29: '1010', A30: '10:20' }", station);
             Assert.Contains("A2: '5.5'", station);
             Assert.DoesNotContain("A0: 'T0002'", station);
             Assert.DoesNotContain("A2: '9'", station);
 
-            string all = Body(site.Post("hisdata1/query.aspx", "page1_jComboBox1", "all", "page1_jEdit1", Range, "page1_jButton1", "查询"));
+            string all = Site.Body(site.Post("hisdata1/query.aspx", "page1_jComboBox1", "all", "page1_jEdit1", Range, "page1_jButton1", "查询"));
             Assert.Contains("A0: 'T0002'", all);
             Assert.Contains("A2: '5.5'", all);
             Assert.DoesNotContain("A2: '9'", all);
@@ -71,7 +65,7 @@ namespace WeatherStationMonitor.Tests
             foreach (var channel in new[] { new[] { "WindSpeed", "风速(m/s)", "4.5,5.5," }, new[] { "AirTemperature", "温度(℃)", "20.5,21.5," },
                 new[] { "Humidity", "湿度(%)", "65,65," }, new[] { "AirPressure", "气压(hPa)", "1002,1013," }, new[] { "MinuteRainRAT", "雨量(mm/min)", "1.5,1.5," } })
             {
-                string page = Body(site.Post("dataChart1/windGraph.aspx", "page2_jEdit1", Range, "page2_jComboBox1", "T0001", "page2_jComboBox2", channel[0]));
+                string page = Site.Body(site.Post("dataChart1/windGraph.aspx", "page2_jEdit1", Range, "page2_jComboBox1", "T0001", "page2_jComboBox2", channel[0]));
                 Assert.Contains("data-chart=\"" + channel[1] + "\" data-times=\"" + times + "\" data-values=\"" + channel[2] + "\"", page);
             }
         }
@@ -79,22 +73,22 @@ namespace WeatherStationMonitor.Tests
         [Fact]
         public void WindAndVoltageCharts_SeriesOfTheRangeAndBlankRowsOnAnEmptyOne()
         {
-            string wind = Body(site.Post("dataChart4/WindGraph.aspx", "page1_jEdit1", Range, "page1_jComboBox1", "T0001"));
+            string wind = Site.Body(site.Post("dataChart4/WindGraph.aspx", "page1_jEdit1", Range, "page1_jComboBox1", "T0001"));
             Assert.Contains("data-values=\"4.5,5.5,\"", wind);
-            string empty = Body(site.Post("dataChart4/WindGraph.aspx", "page1_jEdit1", "", "page1_jComboBox1", "T0001"));
+            string empty = Site.Body(site.Post("dataChart4/WindGraph.aspx", "page1_jEdit1", "", "page1_jComboBox1", "T0001"));
             Assert.Equal(10, empty.Split(new[] { "<tr><td height='28'align='center' >&nbsp;</td>" }, StringSplitOptions.None).Length - 1);
 
-            string voltage = Body(site.Post("dataChart/VoltageGraph.aspx", "page1_jEdit1", Range, "page1_jComboBox1", "T0001"));
+            string voltage = Site.Body(site.Post("dataChart/VoltageGraph.aspx", "page1_jEdit1", Range, "page1_jComboBox1", "T0001"));
             Assert.Contains("data-values=\"12.25,12.5,\"", voltage);
         }
 
         [Fact]
         public void GridPage_PostbackTextAndExport()
         {
-            Assert.Contains("value=\"已经提交啦\"", Body(site.Post("dataChart/WebForm1.aspx", "Button1", "提交")));
+            Assert.Contains("value=\"已经提交啦\"", Site.Body(site.Post("dataChart/WebForm1.aspx", "Button1", "提交")));
             var export = site.Post("dataChart/WebForm1.aspx", "Button2", "导出Excel");
             Assert.Equal("application/ms-excel", export.Content.Headers.ContentType.MediaType);
-            string grid = Body(export);
+            string grid = Site.Body(export);
             Assert.StartsWith("<div>", grid.TrimStart());
             Assert.Contains("<td>T0002</td>", grid);
             Assert.Contains("<td>12.25</td>", grid);

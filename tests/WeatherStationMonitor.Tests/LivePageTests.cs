@@ -44,7 +44,7 @@ namespace WeatherStationMonitor.Tests
             Assert.Contains("style=\"color:#28FF28\">连接", page);
             Assert.Contains("data-times=\"" + Time(now.AddMinutes(-5)) + Time(now.AddMinutes(-3)) + "\" data-values=\"20,20.5,\"", page);
 
-            string posted = site.Post("MainPage4/monitorstatus.aspx", "page1_jComboBox1_select", "T0002", "Button1", "查询").Content.ReadAsStringAsync().Result;
+            string posted = Site.Body(site.Post("MainPage4/monitorstatus.aspx", "page1_jComboBox1_select", "T0002", "Button1", "查询"));
             Assert.Contains("<td id=\"StationID\">T0002</td>", posted);
             Assert.Contains("style=\"color:Red\">断开", posted);
 
@@ -96,7 +96,7 @@ namespace WeatherStationMonitor.Tests
             string page = site.Text("iframe/monitorwind.aspx");
             Assert.Contains("T0001: <span id=\"wsT0001\">12.3</span> T0002: <span id=\"wsT0002\">3.3</span> T0003: <span id=\"wsT0003\">55</span>", page);
             Assert.Contains("style='background:blue' >12.3</td>", page);
-            string refreshed = site.Post("iframe/monitorwind.aspx", "btnAjax", "刷新").Content.ReadAsStringAsync().Result;
+            string refreshed = Site.Body(site.Post("iframe/monitorwind.aspx", "btnAjax", "刷新"));
             Assert.Contains("<span id=\"wsT0003\">55</span>", refreshed);
         }
 
@@ -109,20 +109,20 @@ namespace WeatherStationMonitor.Tests
             Assert.Contains("<tr><td height='28'align='center' >T0003</td><td align='center' style='color:#28FF28' >true</td>", partial);
             Assert.Contains("style='background:Red'>55</td>", partial);
 
-            string full = site.Post("iframe/WebForm1.aspx", "btnNonAjax", "整页刷新").Content.ReadAsStringAsync().Result;
+            string full = Site.Body(site.Post("iframe/WebForm1.aspx", "btnNonAjax", "整页刷新"));
             Assert.Contains("这是一个页面回发刷新事件的触发", full);
         }
 
         [Fact]
         public void PictureMonitors_ShowThePostedStation()
         {
-            string posted = site.Post("dataMonitor2/PictMonitor.aspx", "page1_jComboBox1_select", "T0001").Content.ReadAsStringAsync().Result;
+            string posted = Site.Body(site.Post("dataMonitor2/PictMonitor.aspx", "page1_jComboBox1_select", "T0001"));
             Assert.Contains("<td id=\"StationID\">T0001</td>", posted);
             Assert.Contains("<option value=\"T0001\" selected>", posted);
             Assert.Contains("<td>气温</td><td>21.5</td>", posted);
             Assert.Contains("src=\"../images/T0003.png\"", posted);
 
-            string other = site.Post("dataMonitor/PictMonitor.aspx", "page9_jComboBox1_select", "T0002").Content.ReadAsStringAsync().Result;
+            string other = Site.Body(site.Post("dataMonitor/PictMonitor.aspx", "page9_jComboBox1_select", "T0002"));
             Assert.Contains("<td id=\"StationID\">T0002</td>", other);
             Assert.Contains("<td>通信状态</td><td>断开</td>", other);
             Assert.Contains("<p>002</p>", other);

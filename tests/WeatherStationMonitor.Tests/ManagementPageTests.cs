@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Net;
-using System.Net.Http;
 using System.Text;
 using WeatherStationMonitor.BLL;
 using WeatherStationMonitor.DAL;
@@ -19,11 +18,6 @@ namespace WeatherStationMonitor.Tests
         {
             foreach (string table in new[] { "T_Stations", "T_LiveData", "T_Command", "T_SYSTEMPARAMETER", "mon_status0" }) SqlHelper.ExecuteNonQuery("delete from " + table);
             new StationsBLL().AddStations(new Stations { InTime = DateTime.Now, StationID = "T0001", StationName = "North", MechPosition = "NE", RescueName = "Li" });
-        }
-
-        static string Body(HttpResponseMessage response)
-        {
-            return response.Content.ReadAsStringAsync().Result;
         }
 
         static DataTable Station(string id)
@@ -61,7 +55,7 @@ namespace WeatherStationMonitor.Tests
             var edited = site.Post("stationMage1/stationInfoList.aspx", "page1_jEdit21", "", "page1_jEdit15", "Nobody", "Button8", "保存");
             Assert.Equal(HttpStatusCode.OK, edited.StatusCode);
             Assert.Equal("North", Station("T0001").Rows[0]["StationName"]);
-            Assert.StartsWith("参数错误!!", Body(site.Post("stationMage1/stationInfoList.aspx", "hidden1", "T0404", "Button10", "删除所选台站")));
+            Assert.StartsWith("参数错误!!", Site.Body(site.Post("stationMage1/stationInfoList.aspx", "hidden1", "T0404", "Button10", "删除所选台站")));
         }
 
         [Fact]
@@ -87,7 +81,7 @@ namespace WeatherStationMonitor.Tests
             Assert.DoesNotContain("T0004", page.Substring(page.IndexOf("fillGrid('lost'")));
 
             string range = now.AddDays(-3).ToString("yyyy/M/d H:mm:ss") + " - " + now.AddHours(-5).ToString("yyyy/M/d H:mm:ss");
-            string posted = Body(site.Post("stationMage1/LostStatistics.aspx", "page5_jEdit1", range, "page5_jComboBox1", "all"));
+            string posted = Site.Body(site.Post("stationMage1/LostStatistics.aspx", "page5_jEdit1", range, "page5_jComboBox1", "all"));
             Assert.Contains("A1: 'T0002'", posted);
             Assert.Contains("A1: 'T0003'", posted);
             Assert.DoesNotContain("A1: 'T0001'", posted);

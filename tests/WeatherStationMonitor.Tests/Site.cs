@@ -24,7 +24,7 @@ namespace WeatherStationMonitor.Tests
 
         public string Text(string path)
         {
-            return Get(path).Content.ReadAsStringAsync().Result;
+            return Body(Get(path));
         }
 
         /// <summary>Posts the page's form back, with its hidden fields and the given ones, as a browser does.</summary>
@@ -44,7 +44,12 @@ namespace WeatherStationMonitor.Tests
             for (int i = 0; i < fields.Count; i += 2) form[fields[i]] = fields[i + 1];
             request.Content = new FormUrlEncodedContent(form);
             request.Headers.Add("X-MicrosoftAjax", "Delta=true");
-            return http.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+            return Body(http.SendAsync(request).Result);
+        }
+
+        public static string Body(HttpResponseMessage response)
+        {
+            return response.Content.ReadAsStringAsync().Result;
         }
 
         public static Dictionary<string, string> HiddenFields(string html)

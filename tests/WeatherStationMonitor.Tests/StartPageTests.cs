@@ -29,7 +29,7 @@ namespace WeatherStationMonitor.Tests
             var site = new Site();
             var response = site.Post("login.aspx", "txtName", "admin", "txtPwd", "wrong");
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            Assert.Contains("<span id=\"outText\">用户名或密码错误！</span>", response.Content.ReadAsStringAsync().Result);
+            Assert.Contains("<span id=\"outText\">用户名或密码错误！</span>", Site.Body(response));
             Assert.Equal("admin", site.Cookies.GetCookies(new Uri(Site.Root))["userName"].Value);
 
             Assert.Contains("name=\"txtName\" value=\"admin\"", site.Text("login.aspx"));
