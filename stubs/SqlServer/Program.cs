@@ -44,7 +44,8 @@ class Session
 {
     const byte SqlBatch = 0x01, Rpc = 0x03, Reply = 0x04, Attention = 0x06, Login7 = 0x10, PreLogin = 0x12;
     const ushort DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttention = 0x20;
-    static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
+    /// <summary>SQL_Latin1_General_CP1_CI_AS, for the login and every nvarchar column.</summary>
+    internal static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
 
     readonly TcpClient client;
     readonly NetworkStream stream;

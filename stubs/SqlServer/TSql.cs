@@ -42,10 +42,18 @@ static class TSql
     static string Code(string code) => Identity.Replace(NumberBeforeWord.Replace(code, "$1 "), "INTEGER PRIMARY KEY AUTOINCREMENT");
 
     /// <summary>The stored text of a date written as year/month/day or month/day/year, or null for other text.</summary>
-    public static string DateText(string text)
+    public static string DateText(string text) => Date(text) is DateTime value ? Store(value) : null;
+
+    /// <summary>How a DATETIME value is stored: text that sorts in time order.</summary>
+    public static string Store(DateTime value) =>
+        value.ToString(value.Millisecond == 0 ? "yyyy-MM-dd HH:mm:ss" : "yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
+
+    /// <summary>The date that text written as year/month/day or month/day/year stands for, or null for other text.</summary>
+    public static DateTime? Date(string text)
     {
-        Match m = YearFirst.Match(text.Trim());
-        if (!m.Success) m = MonthFirst.Match(text.Trim());
+        text = text.Trim();
+        Match m = YearFirst.Match(text);
+        if (!m.Success) m = MonthFirst.Match(text);
         if (!m.Success) return null;
         int Part(string name) => m.Groups[name].Success ? int.Parse(m.Groups[name].Value, CultureInfo.InvariantCulture) : 0;
         int hour = Part("h");
@@ -57,22 +65,11 @@ static class TSql
         try
         {
             var value = new DateTime(Part("y"), Part("m"), Part("d"), hour, Part("n"), Part("s"));
-            if (m.Groups["f"].Success) value = value.AddTicks(long.Parse(m.Groups["f"].Value.PadRight(7, '0'), CultureInfo.InvariantCulture));
-            return Store(value);
+            return m.Groups["f"].Success ? value.AddTicks(long.Parse(m.Groups["f"].Value.PadRight(7, '0'), CultureInfo.InvariantCulture)) : value;
         }
         catch (ArgumentOutOfRangeException)
         {
             return null;
         }
-    }
-
-    /// <summary>How a DATETIME value is stored: text that sorts in time order.</summary>
-    public static string Store(DateTime value) =>
-        value.ToString(value.Millisecond == 0 ? "yyyy-MM-dd HH:mm:ss" : "yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
-
-    public static DateTime? Load(string text)
-    {
-        string stored = DateText(text);
-        return stored == null ? null : DateTime.ParseExact(stored, new[] { "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd HH:mm:ss.fff" }, CultureInfo.InvariantCulture, DateTimeStyles.None);
     }
 }

@@ -165,7 +165,7 @@ class ResultSet
                 default:
                     w.Byte(0xE7);
                     w.UInt16(kinds[i] == Kind.Text ? (ushort)8000 : (ushort)0xFFFF);
-                    w.Bytes(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 });
+                    w.Bytes(Session.Collation);
                     break;
             }
             w.BVarChar(names[i]);
@@ -200,7 +200,7 @@ class ResultSet
                 }
             case Kind.DateTime:
                 {
-                    DateTime? t = value is string s ? TSql.Load(s) : null;
+                    DateTime? t = value is string s ? TSql.Date(s) : null;
                     if (t == null) { w.Byte(0); break; }
                     var day = new DateTime(1900, 1, 1);
                     w.Byte(8);
