@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Linq;
 using WeatherStationMonitor.Model;
 using Oracle.ManagedDataAccess.Client;
@@ -183,15 +184,12 @@ namespace WeatherStationMonitor.DAL
         public int Addstations1(Stations stations)
         {
             // The Id comes from sequence SEQ_TB_STATIONS1. InTime arrives as text and is parsed by
-            // to_date with the mask 'yyyy/MM/dd HH24:mi:ss', so its string form must match that
-            // mask.
-            string sql = @"insert into T_Stations(Id,InTime,StationID,StationName,StationType,Longitude,Latitude,timeInterval,Altitude,MechPosition,RescueName,RescueIPhone,DtuSIM,DTUSign)
+            // to_date with the mask 'yyyy/MM/dd HH24:mi:ss', so it is written in that form.
+            string sql = @"insert into Stations1(Id,InTime,StationID,StationName,StationType,Longitude,Latitude,timeInterval,Altitude,MechPosition,RescueName,RescueIPhone,DtuSIM,DTUSign)
                                                     values(SEQ_TB_STATIONS1.nextval,to_date(:InTime,'yyyy/MM/dd HH24:mi:ss'),:StationID,:StationName,:StationType,:Longitude,:Latitude,:timeInterval,:Altitude,:MechPosition,:RescueName,:RescueIPhone,:DtuSIM,:DTUSign)";
-            // Convert.ToString follows the current thread culture, so the text given to to_date
-            // depends on that culture.
             OracleParameter[] pars = new OracleParameter[]
             {
-              new OracleParameter(":InTime",Convert.ToString(stations.InTime)),
+              new OracleParameter(":InTime",stations.InTime.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture)),
                new OracleParameter(":StationID",SqlNull(stations.StationID)),
                 new OracleParameter(":StationName",SqlNull(stations.StationName)),
                  new OracleParameter(":StationType",SqlNull(stations.StationType)),
@@ -245,7 +243,7 @@ namespace WeatherStationMonitor.DAL
             // last; keep that order if columns are added, since positional binding relies on it.
             OracleParameter[] pars = new OracleParameter[]
             {
-              new OracleParameter(":InTime",Convert.ToString(stations.InTime)),
+              new OracleParameter(":InTime",stations.InTime.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture)),
                 new OracleParameter(":StationName",SqlNull(stations.StationName)),
                  new OracleParameter(":StationType",SqlNull(stations.StationType)),
                   new OracleParameter(":Longitude",SqlNull(stations.Longitude)),
@@ -280,7 +278,7 @@ namespace WeatherStationMonitor.DAL
         public int DeleteStations1(string StationID)
         {
             // Oracle form of DeleteStations, using a colon placeholder.
-            string sql = "delete  from T_Stations where StationID=:StationID";
+            string sql = "delete  from Stations1 where StationID=:StationID";
             OracleParameter[] pars = new OracleParameter[]
             {
                 new OracleParameter(":StationID",SqlNull(StationID))

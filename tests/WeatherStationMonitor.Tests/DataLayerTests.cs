@@ -173,6 +173,12 @@ namespace WeatherStationMonitor.Tests
                 Assert.Equal("B", reader["CommandLine"]);
                 Assert.False(reader.Read());
             }
+
+            string oneConnection = SqlHelper.connstr + ";Max Pool Size=1;Connect Timeout=2";
+            for (int i = 0; i < 2; i++)
+            {
+                using (SqlDataReader reader = SqlHelper.ExecuteReader(oneConnection, CommandType.Text, "select 1")) Assert.True(reader.Read());
+            }
         }
 
         [Fact]

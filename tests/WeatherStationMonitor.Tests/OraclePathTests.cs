@@ -44,37 +44,32 @@ namespace WeatherStationMonitor.Tests
         }
 
         [Fact]
-        public void AddStations1_TakesIdsFromTheSequenceAndTheTimeThroughToDate()
+        public void AddStations1_TakesIdsFromTheSequenceAndTheTimeThroughToDateWhateverTheCulture()
         {
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
             var dal = new StationsDAL();
             var inTime = new DateTime(2018, 11, 8, 12, 0, 36);
             Assert.Equal(1, dal.Addstations1(new Stations { InTime = inTime, StationID = "T0005", StationName = "East" }));
             Assert.Equal(1, dal.Addstations1(new Stations { InTime = inTime, StationID = "T0006" }));
 
-            DataTable dt = dal.GetDataTable11("select Id, InTime, StationID, StationName from T_Stations order by Id");
+            DataTable dt = dal.GetDataTable11("select Id, InTime, StationID, StationName from Stations1 where Id < 7 order by Id");
             Assert.Equal(2, dt.Rows.Count);
             Assert.Equal(1L, Convert.ToInt64(dt.Rows[0]["Id"]));
             Assert.Equal(2L, Convert.ToInt64(dt.Rows[1]["Id"]));
             Assert.Equal(inTime, (DateTime)dt.Rows[0]["InTime"]);
             Assert.Equal("East", dt.Rows[0]["StationName"]);
             Assert.Equal("", dt.Rows[1]["StationName"]);
+            Assert.Equal("East", Assert.Single(dal.GetList1("T0005")).StationName);
 
             Assert.Equal(1, dal.DeleteStations1("T0005"));
-            Assert.Equal(1, Convert.ToInt32(OracleHelper.ExecuteScalar("select count(*) from T_Stations")));
-        }
-
-        [Fact]
-        public void AddStations1_FailsWhenTheCultureWritesTheTimeInAnotherOrder()
-        {
-            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-            Assert.ThrowsAny<Exception>(() => new StationsDAL().Addstations1(new Stations { InTime = new DateTime(2018, 11, 8), StationID = "T0005" }));
+            Assert.Empty(dal.GetList1("T0005"));
+            Assert.Equal(2, Convert.ToInt32(OracleHelper.ExecuteScalar("select count(*) from Stations1")));
         }
 
         [Fact]
         public void Stations1_ReadEditedAndJoinedToTheNewestData()
         {
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
             var dal = new StationsDAL();
             Assert.Equal(1, dal.EditStations1(new Stations { InTime = new DateTime(2026, 12, 1), StationID = "T0001", StationName = "North Hill", DTUSign = "4G" }));
 
