@@ -17,7 +17,7 @@ namespace WeatherStationMonitor.Tests
         public ManagementPageTests()
         {
             foreach (string table in new[] { "T_Stations", "T_LiveData", "T_Command", "T_SYSTEMPARAMETER", "mon_status0" }) SqlHelper.ExecuteNonQuery("delete from " + table);
-            new StationsBLL().AddStations(new Stations { InTime = DateTime.Now, StationID = "T0001", StationName = "North", MechPosition = "NE", RescueName = "Li" });
+            new StationsBLL().AddStations(new Stations { InTime = DateTime.Now, StationID = "T0001", StationName = "North", MechPosition = "NE", RescueName = "O'Neil" });
         }
 
         static DataTable Station(string id)
@@ -61,8 +61,8 @@ namespace WeatherStationMonitor.Tests
         [Fact]
         public void CommandList()
         {
-            SqlHelper.ExecuteNonQuery("insert into T_Command(CommandName,CommandLine,Comment) values('reset','RST','restart')");
-            Assert.Contains("fillGrid('commands', [{ A0: 'reset', A1: 'RST', A2: 'restart' },]);", site.Text("stationMage1/CommandMage.aspx"));
+            SqlHelper.ExecuteNonQuery("insert into T_Command(CommandName,CommandLine,Comment) values('reset','RST','it''s a restart')");
+            Assert.Contains("fillGrid('commands', [{ A0: 'reset', A1: 'RST', A2: 'it\\u0027s a restart' },]);", site.Text("stationMage1/CommandMage.aspx"));
         }
 
         [Fact]
@@ -75,7 +75,7 @@ namespace WeatherStationMonitor.Tests
             DataLayerTests.InsertReading("T_LiveData", "T0004", now, 1, 1);
 
             string page = site.Text("stationMage1/LostStatistics.aspx");
-            Assert.Contains("fillGrid('lost', [{ A0: 'North', A1: 'T0001', A2: 'NE', A3: '', A4: '10.0.0.1:5000', A5: '" + now.AddHours(-1) + "', A6: '', A7: 'Li'", page);
+            Assert.Contains("fillGrid('lost', [{ A0: 'North', A1: 'T0001', A2: 'NE', A3: '', A4: '10.0.0.1:5000', A5: '" + now.AddHours(-1) + "', A6: '', A7: 'O\\u0027Neil'", page);
             Assert.Contains("fillGrid('lost1', [{ A0: '', A1: 'T0002'", page);
             Assert.Contains("fillGrid('lost2', [{ A0: '', A1: 'T0003'", page);
             Assert.DoesNotContain("T0004", page.Substring(page.IndexOf("fillGrid('lost'")));
@@ -90,8 +90,8 @@ namespace WeatherStationMonitor.Tests
         [Fact]
         public void SystemParameters_ListAndSaveAnEdit()
         {
-            SqlHelper.ExecuteNonQuery("insert into T_SYSTEMPARAMETER(SYSPARAMNAME,SYSPARAMTYPE,SYSPARAMVALUE,comment) values('interval','time','5','minutes')");
-            Assert.Contains("{ A0: 'interval', A1: 'time', A2: '5', A3: 'minutes' },", site.Text("SystemParameter/SystemParamList.aspx"));
+            SqlHelper.ExecuteNonQuery("insert into T_SYSTEMPARAMETER(SYSPARAMNAME,SYSPARAMTYPE,SYSPARAMVALUE,comment) values('interval','time','5','o''clock')");
+            Assert.Contains("{ A0: 'interval', A1: 'time', A2: '5', A3: 'o\\u0027clock' },", site.Text("SystemParameter/SystemParamList.aspx"));
             var saved = site.Post("SystemParameter/SystemParamList.aspx", "page2_jEdit1", "interval", "page2_jEdit3", "time", "page2_jEdit2", "10", "page2_jEdit4", "minutes", "BtnEndit", "保存");
             Assert.Equal(HttpStatusCode.Found, saved.StatusCode);
             Assert.Contains("A2: '10'", site.Text("SystemParameter/SystemParamList.aspx"));

@@ -13,7 +13,7 @@
         <p>站点
             <select name="page1_jComboBox1_select">
                 <% foreach (var station in new WeatherStationMonitor.BLL.StationsBLL().GetList()) { %>
-                <option value="<%= station.StationID %>"<%= station.StationID == queryStationID ? " selected" : "" %>><%= station.StationID %> <%= station.StationName %></option>
+                <option value="<%: station.StationID %>"<%= station.StationID == queryStationID ? " selected" : "" %>><%: station.StationID %> <%: station.StationName %></option>
                 <% } %>
             </select>
             <asp:Button ID="Button1" runat="server" Text="查询" />
@@ -23,7 +23,7 @@
                 <asp:Button ID="btnAjax" runat="server" Text="刷新" OnClick="btnAjax_Click" />
                 <img src="../images/<%= imageUer %>.png" alt="站点照片" width="200" />
                 <table border="1" cellspacing="0" cellpadding="4">
-                    <tr><td>站号</td><td id="StationID"><%= StationID %></td><td>站名</td><td><%= StationName %></td><td>方位</td><td><%= MechPosition %></td></tr>
+                    <tr><td>站号</td><td id="StationID"><%= StationID %></td><td>站名</td><td><%: StationName %></td><td>方位</td><td><%: MechPosition %></td></tr>
                     <tr><td>数据时刻</td><td><%= DataTime %></td><td>通信状态</td><td style="color:<%= StatusColour %>"><%= CommStatus %></td><td>终端地址</td><td><%= strDateTime %></td></tr>
                     <tr><td>电压</td><td><%= Voltage %></td><td>风速</td><td><%= WindSpeed %> (<%= WindSpeedLevel %>)</td><td>风向</td><td><%= WindDirection %> <%= WindDirection16 %></td></tr>
                     <tr><td>2分钟风速/风向</td><td><%= WindSpeed2 %> / <%= WindDirection2 %></td><td>10分钟风速/风向</td><td><%= WindSpeed10 %> / <%= WindDirection10 %></td><td></td><td></td></tr>

@@ -23,12 +23,17 @@ namespace WeatherStationMonitor.SystemParameter
                 foreach (var item in ds)
                 {
                     
-                    strHtml.Append("{ A0: '" + item.SysParamName + "', A1: '" + item.SysParamType + "', A2: '" + item.SysParamValue + "', A3: '" + item.Comments + "' },");
+                    strHtml.Append("{ A0: '" + JsEncode(item.SysParamName) + "', A1: '" + JsEncode(item.SysParamType) + "', A2: '" + JsEncode(item.SysParamValue) + "', A3: '" + JsEncode(item.Comments) + "' },");
 
                 }
 
                 StrHtml1 = strHtml.ToString();
             }
+        }
+
+        private static string JsEncode(string value)
+        {
+            return HttpUtility.JavaScriptStringEncode(value);
         }
 
         protected void BtnEndit_Click(object sender, EventArgs e)

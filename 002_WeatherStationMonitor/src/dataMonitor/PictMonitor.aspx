@@ -10,7 +10,7 @@
         <p>
             <select name="page9_jComboBox1_select">
                 <% foreach (var station in new WeatherStationMonitor.BLL.StationsBLL().GetList()) { %>
-                <option value="<%= station.StationID %>"<%= station.StationID == queryStationID ? " selected" : "" %>><%= station.StationID %> <%= station.StationName %></option>
+                <option value="<%: station.StationID %>"<%= station.StationID == queryStationID ? " selected" : "" %>><%: station.StationID %> <%: station.StationName %></option>
                 <% } %>
             </select>
             <input type="submit" value="查询" />

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Web;
 using WeatherStationMonitor.BLL;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -12,7 +13,7 @@ namespace WeatherStationMonitor.stationMage1
     public partial class WebForm1 : System.Web.UI.Page
     {
 
-        public static int pageIndex = 1;
+        public int pageIndex = 1;
         public string Date { get; set; }
         public string StrHtml { get; set; }
         public string datetimeStart;
@@ -54,13 +55,18 @@ namespace WeatherStationMonitor.stationMage1
                 StringBuilder strHtml = new StringBuilder();
                 foreach (var item in ds)
                 {
-                    strHtml.Append("{ A0: '" + item.CommandName + "', A1: '" + item.CommandLine + "', A2: '" + item.Comment + "' },");
+                    strHtml.Append("{ A0: '" + JsEncode(item.CommandName) + "', A1: '" + JsEncode(item.CommandLine) + "', A2: '" + JsEncode(item.Comment) + "' },");
                 }
 
                 StrHtml = strHtml.ToString();
 
 
             }
+        }
+
+        private static string JsEncode(string value)
+        {
+            return HttpUtility.JavaScriptStringEncode(value);
         }
 
     }

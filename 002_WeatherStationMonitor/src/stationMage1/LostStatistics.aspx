@@ -11,7 +11,7 @@
         <p>时段 <input type="text" name="page5_jEdit1" size="45" value="<%= HttpUtility.HtmlAttributeEncode(TimeSpan1) %>" />
             站点 <select name="page5_jComboBox1">
                 <option value="all">全部</option>
-                <% foreach (var station in new WeatherStationMonitor.BLL.StationsBLL().GetList()) { %><option><%= station.StationID %></option><% } %>
+                <% foreach (var station in new WeatherStationMonitor.BLL.StationsBLL().GetList()) { %><option><%: station.StationID %></option><% } %>
             </select>
             <input type="submit" value="统计" /> <%= Date %></p>
         <h3>5分钟至3小时无数据 (或所选时段)</h3>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Web;
 using WeatherStationMonitor.BLL;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -54,7 +55,7 @@ namespace WeatherStationMonitor.stationMage1
                     List<LostStations> ds = ttt.GetList(SQLQuery);
                     foreach (var item in ds)
                     {
-                        strHtml.Append("{ A0: '" + item.StationName + "', A1: '" + item.StataionID + "', A2: '" + item.MechPosition + "', A3: '" + (item.DTUSign) + "', A4: '" + (item.DTUSign) + "', A5: '" + item.RemoteEndPoint + "', A6: '" + item.DataTime + "', A7: '" + item.DtuSIM + "', A8: '" + item.RescueName + "', A9: '" + item.RescueIPhone + "' },");
+                        strHtml.Append("{ A0: '" + JsEncode(item.StationName) + "', A1: '" + JsEncode(item.StataionID) + "', A2: '" + JsEncode(item.MechPosition) + "', A3: '" + JsEncode(item.DTUSign) + "', A4: '" + JsEncode(item.RemoteEndPoint) + "', A5: '" + item.DataTime + "', A6: '" + JsEncode(item.DtuSIM) + "', A7: '" + JsEncode(item.RescueName) + "', A8: '" + JsEncode(item.RescueIPhone) + "' },");
                     }
 
                     StrHtml = strHtml.ToString();
@@ -82,7 +83,7 @@ namespace WeatherStationMonitor.stationMage1
                 List<LostStations> ds = lostStationsBLL.GetList(SQLQuery);
                 foreach (var item in ds)
                 {
-                    strHtml.Append("{ A0: '" + item.StationName + "', A1: '" + item.StataionID + "', A2: '" + item.MechPosition + "', A3: '" + (item.DTUSign) + "', A4: '" + item.RemoteEndPoint + "', A5: '" + item.DataTime + "', A6: '" + item.DtuSIM + "', A7: '" + item.RescueName + "', A8: '" + item.RescueIPhone + "', A9: '" + (item.DtuSIM) + "', A10: '" + (item.DtuSIM) + "' },");
+                    strHtml.Append("{ A0: '" + JsEncode(item.StationName) + "', A1: '" + JsEncode(item.StataionID) + "', A2: '" + JsEncode(item.MechPosition) + "', A3: '" + JsEncode(item.DTUSign) + "', A4: '" + JsEncode(item.RemoteEndPoint) + "', A5: '" + item.DataTime + "', A6: '" + JsEncode(item.DtuSIM) + "', A7: '" + JsEncode(item.RescueName) + "', A8: '" + JsEncode(item.RescueIPhone) + "', A9: '" + JsEncode(item.DtuSIM) + "', A10: '" + JsEncode(item.DtuSIM) + "' },");
                 }
 
                 StrHtml = strHtml.ToString();
@@ -95,7 +96,7 @@ namespace WeatherStationMonitor.stationMage1
                 List<LostStations> ds1 = lostStationsBLL.GetList(SQLQuery1);
                 foreach (var item in ds1)
                 {
-                    strHtml1.Append("{ A0: '" + item.StationName + "', A1: '" + item.StataionID + "', A2: '" + item.MechPosition + "', A3: '" + (item.DTUSign) + "', A4: '" + item.RemoteEndPoint + "', A5: '" + item.DataTime + "', A6: '" + item.DtuSIM + "', A7: '" + item.RescueName + "', A8: '" + item.RescueIPhone + "', A9: '" + (item.DtuSIM) + "', A10: '" + (item.DtuSIM) + "' },");
+                    strHtml1.Append("{ A0: '" + JsEncode(item.StationName) + "', A1: '" + JsEncode(item.StataionID) + "', A2: '" + JsEncode(item.MechPosition) + "', A3: '" + JsEncode(item.DTUSign) + "', A4: '" + JsEncode(item.RemoteEndPoint) + "', A5: '" + item.DataTime + "', A6: '" + JsEncode(item.DtuSIM) + "', A7: '" + JsEncode(item.RescueName) + "', A8: '" + JsEncode(item.RescueIPhone) + "', A9: '" + JsEncode(item.DtuSIM) + "', A10: '" + JsEncode(item.DtuSIM) + "' },");
                 }
 
                 StrHtml1 = strHtml1.ToString();
@@ -108,7 +109,7 @@ namespace WeatherStationMonitor.stationMage1
                 List<LostStations> ds2 = lostStationsBLL.GetList(SQLQuery2);
                 foreach (var item in ds2)
                 {
-                    strHtml2.Append("{ A0: '" + item.StationName + "', A1: '" + item.StataionID + "', A2: '" + item.MechPosition + "', A3: '" + (item.DTUSign) + "', A4: '" + item.RemoteEndPoint + "', A5: '" + item.DataTime + "', A6: '" + item.DtuSIM + "', A7: '" + item.RescueName + "', A8: '" + item.RescueIPhone + "', A9: '" + (item.DtuSIM) + "', A10: '" + (item.DtuSIM) + "' },");
+                    strHtml2.Append("{ A0: '" + JsEncode(item.StationName) + "', A1: '" + JsEncode(item.StataionID) + "', A2: '" + JsEncode(item.MechPosition) + "', A3: '" + JsEncode(item.DTUSign) + "', A4: '" + JsEncode(item.RemoteEndPoint) + "', A5: '" + item.DataTime + "', A6: '" + JsEncode(item.DtuSIM) + "', A7: '" + JsEncode(item.RescueName) + "', A8: '" + JsEncode(item.RescueIPhone) + "', A9: '" + JsEncode(item.DtuSIM) + "', A10: '" + JsEncode(item.DtuSIM) + "' },");
                 }
 
                 StrHtml2 = strHtml2.ToString();
@@ -118,6 +119,11 @@ namespace WeatherStationMonitor.stationMage1
         }
 
 
+
+        private static string JsEncode(string value)
+        {
+            return HttpUtility.JavaScriptStringEncode(value);
+        }
 
         public static string GetSql1(string datetimeStart, string datetimeEnd)
         {
