@@ -13,7 +13,7 @@ namespace WeatherStationMonitor.Tests
         [InlineData("10.69", "5 级")]
         [InlineData("10.7", "6 级")]
         [InlineData("32.6", "12 级")]
-        [InlineData("36.9", "2 级")]
+        [InlineData("36.9", "12 级")]
         public void WindLevel_HalfOpenBands(string speed, string level)
         {
             Assert.Equal(level, Page.GetWindLevel(speed));
@@ -43,10 +43,17 @@ namespace WeatherStationMonitor.Tests
         }
 
         [Fact]
-        public void WindDirection_OutOfRangeKeepsThePreviousName()
+        public void WindDirectionAndTopLevel_AlikeOnEveryLivePage()
         {
-            Page.GetWindGirect("90");
-            Assert.Equal("东", Page.GetWindGirect("400"));
+            foreach (Func<string, string> direction in new Func<string, string>[] { Page.GetWindGirect, MainPage3.monitorstatus.GetWindGirect, MainPage4.monitorstatus.GetWindGirect, iframe.monitorwind.GetWindGirect })
+            {
+                Assert.Equal("东", direction("90"));
+                Assert.Equal("北", direction("400"));
+            }
+            foreach (Func<string, string> level in new Func<string, string>[] { MainPage3.monitorstatus.GetWindLevel, MainPage4.monitorstatus.GetWindLevel, iframe.monitorwind.GetWindLevel })
+            {
+                Assert.Equal("12 级", level("40"));
+            }
         }
 
         [Theory]

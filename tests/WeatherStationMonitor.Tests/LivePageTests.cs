@@ -79,7 +79,7 @@ namespace WeatherStationMonitor.Tests
         public void AllStations_TableColoursAndCounters()
         {
             string page = site.Text("iframe/monitorstatus.aspx");
-            Assert.Contains("<span id=\"wp0\">3</span>", page);
+            Assert.Contains("<span id=\"wp0\">1</span> 10-25: <span id=\"wp10\">1</span> 25-50: <span id=\"wp25\">0</span> 50以上: <span id=\"wp50\">1</span>", page);
             Assert.Contains("style='background:Orange' >12.3</td><td align='center'>6 级</td>", page);
             Assert.Contains("style='background:Red' >55</td>", page);
             Assert.Contains(">T0002</td><td align='center' style='color:red'>false</td>", page);

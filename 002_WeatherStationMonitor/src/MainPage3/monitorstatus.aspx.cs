@@ -254,11 +254,6 @@ namespace WeatherStationMonitor.MainPage3
         }
 
         /// <summary>
-        /// This static field is shared by every request in the application domain. GetWindGirect
-        /// writes it and then returns it.
-        /// </summary>
-        public static String seWindDirect = "北";
-        /// <summary>
         /// Maps degrees to one of 16 labels. Exact multiples of 45 get the principal name, and each
         /// open interval between them gets the in-between name. Input must be an integer string:
         /// "22.5" throws FormatException, and null converts to 0.
@@ -266,8 +261,8 @@ namespace WeatherStationMonitor.MainPage3
         public static string GetWindGirect(string windDirect)
         {
 
-            // Values outside 0 to 359 match no branch, so the result is whatever the shared field
-            // last held, possibly from another request.
+            // Values outside 0 to 359 match no branch and keep "北".
+            String seWindDirect = "北";
             int w_windDirect = Convert.ToInt32(windDirect);
             if (w_windDirect == 0)
             {
@@ -406,7 +401,7 @@ namespace WeatherStationMonitor.MainPage3
             }
 
             // Reached for 36.9 and above, and for NaN.
-            return "2 级";
+            return "12 级";
         }
         /// <summary>
         /// Buckets hourly rain with upper bounds inclusive: exactly 0 gives no rain, (0, 2.5]

@@ -63,12 +63,6 @@ namespace WeatherStationMonitor.MainPage4
         public string StatusColour;
 
         public string imageUer = "T0003";
-        /// <summary>
-        /// This is static, so one value is shared by every request. GetWindGirect returns it
-        /// unchanged when the direction is below 0 or 360 or more, which means the label then comes
-        /// from whatever direction was set last, possibly by another request.
-        /// </summary>
-        public static string seWindDirect="北";
 
         
 
@@ -292,10 +286,11 @@ namespace WeatherStationMonitor.MainPage4
         /// Maps degrees to a 16-point label. Exact multiples of 45 get the main direction, and
         /// anything strictly between two of them gets the in-between label. For example, 100 gives
         /// "东南偏东" and 135 gives "东南". Convert.ToInt32 accepts only whole-number text, so "100.5"
-        /// throws a FormatException.
+        /// throws a FormatException. Below 0 or from 360 up, it gives "北".
         /// </summary>
         public static string GetWindGirect(string windDirect)
         {
+            string seWindDirect = "北";
             int windDirectint = Convert.ToInt32(windDirect);
             if (windDirectint == 0)
             {
@@ -428,7 +423,7 @@ namespace WeatherStationMonitor.MainPage4
             {
                 return "12 级";
             }
-            return "2 级";
+            return "12 级";
         }
         #endregion
 

@@ -42,10 +42,10 @@ namespace WeatherStationMonitor.iframe
              
             foreach (Winds model in list)
             {
-                // The minute rain value is cut toward zero before bucketing. For example, 9.9
-                // becomes 9 and lands in wp0. A non-numeric value throws here and stops the whole
-                // table.
-                int i = (int)Convert.ToDecimal(model.MinuteRainRAT);
+                // The wind speed is cut toward zero before bucketing, as in btnAjax_Click. For
+                // example, 9.9 becomes 9 and lands in wp0. A non-numeric value throws here and stops
+                // the whole table.
+                int i = (int)Convert.ToDecimal(model.WindSpeed);
                 // Bands are [0, 10), [10, 25), [25, 50) and 50 and above. Negative values also
                 // land in wp0.
                 if(i<10)
@@ -143,17 +143,12 @@ namespace WeatherStationMonitor.iframe
         }
 
         /// <summary>
-        /// Static and shared across all requests and threads; GetWindGirect returns whatever it
-        /// holds after its branches run.
-        /// </summary>
-        public static String seWindDirect="北";
-        /// <summary>
         /// Sixteen-point label from integer degrees. Multiples of 45 get the main name and the gaps
-        /// between get the intermediate name. Outside 0 to 359, the previous value of the shared
-        /// field is returned.
+        /// between get the intermediate name. Outside 0 to 359, it gives "北".
         /// </summary>
         public static string GetWindGirect(string windDirect)
         {
+            String seWindDirect = "北";
 
             int w_windDirect = Convert.ToInt32(windDirect);
             if (w_windDirect == 0 )
@@ -227,7 +222,7 @@ namespace WeatherStationMonitor.iframe
 
         /// <summary>
         /// Half-open force-level bands [low, high). For example, 10.7 gives "6 级". Speeds of 36.9
-        /// and above fall to the final return.
+        /// and above fall to the final return, the top band.
         /// </summary>
         public static string GetWindLevel(string windSpeed)
         {
@@ -290,7 +285,7 @@ namespace WeatherStationMonitor.iframe
                 return "12 级";
             }
 
-            return "2 级";
+            return "12 级";
         }
         /// <summary>
         /// Hourly rain class with inclusive upper bounds. For example, 2.5 is light rain and 2.51

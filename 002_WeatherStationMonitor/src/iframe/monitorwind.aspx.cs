@@ -116,17 +116,13 @@ namespace WeatherStationMonitor.iframe
 
         }
 
-         /// <summary>
-         /// Static state shared by all requests; the direction label is stored here before being
-         /// returned.
-         /// </summary>
-         public static String seWindDirect = "北";
         /// <summary>
-        /// Integer degrees to sixteen-point label. Out-of-range input returns the last stored
-        /// label, and a decimal string throws.
+        /// Integer degrees to sixteen-point label. Out-of-range input gives "北", and a
+        /// decimal string throws.
         /// </summary>
         public static string GetWindGirect(string windDirect)
         {
+            String seWindDirect = "北";
 
             int w_windDirect = Convert.ToInt32(windDirect);
             if (w_windDirect == 0)
@@ -198,7 +194,7 @@ namespace WeatherStationMonitor.iframe
         }
         /// <summary>
         /// Speed bands are half open, [low, high). For example, 0.2 gives "1 级". Anything 36.9 or
-        /// above reaches the final return.
+        /// above reaches the final return, the top band.
         /// </summary>
         public static string GetWindLevel(string windSpeed)
         {
@@ -261,7 +257,7 @@ namespace WeatherStationMonitor.iframe
                 return "12 级";
             }
 
-            return "2 级";
+            return "12 级";
         }
         /// <summary>
         /// Hourly rain bands have inclusive upper bounds at 2.5, 8 and 16. Zero gives no rain, and
