@@ -59,7 +59,7 @@ namespace WeatherStationMonitor.Tests
         }
 
         [Fact]
-        public void WindGraph_OneSeriesPerChannel()
+        public void WindGraph_OneSeriesPerChannelAndNoneOnAnEmptyRange()
         {
             string times = "'" + Day.AddHours(10.5).ToShortTimeString() + "','" + Day.AddHours(11.5).ToShortTimeString() + "',";
             foreach (var channel in new[] { new[] { "WindSpeed", "风速(m/s)", "4.5,5.5," }, new[] { "AirTemperature", "温度(℃)", "20.5,21.5," },
@@ -68,6 +68,8 @@ namespace WeatherStationMonitor.Tests
                 string page = Site.Body(site.Post("dataChart1/windGraph.aspx", "page2_jEdit1", Range, "page2_jComboBox1", "T0001", "page2_jComboBox2", channel[0]));
                 Assert.Contains("data-chart=\"" + channel[1] + "\" data-times=\"" + times + "\" data-values=\"" + channel[2] + "\"", page);
             }
+            string empty = Site.Body(site.Post("dataChart1/windGraph.aspx", "page2_jEdit1", "", "page2_jComboBox1", "T0001", "page2_jComboBox2", "WindSpeed"));
+            Assert.Contains("data-times=\"\" data-values=\"\"", empty);
         }
 
         [Fact]
@@ -80,6 +82,7 @@ namespace WeatherStationMonitor.Tests
 
             string voltage = Site.Body(site.Post("dataChart/VoltageGraph.aspx", "page1_jEdit1", Range, "page1_jComboBox1", "T0001"));
             Assert.Contains("data-values=\"12.25,12.5,\"", voltage);
+            Assert.Contains("data-values=\"\"", Site.Body(site.Post("dataChart/VoltageGraph.aspx", "page1_jEdit1", "", "page1_jComboBox1", "T0001")));
         }
 
         [Fact]

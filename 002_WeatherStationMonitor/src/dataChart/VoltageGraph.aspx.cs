@@ -30,9 +30,9 @@ namespace WeatherStationMonitor.dataChart
             {
 
                 TimeSpan1 = Request.Form["page1_jEdit1"];
-                strData = TimeSpan1.Split('-');
+                strData = (TimeSpan1 ?? "").Split('-');
                 datetimeStart = strData[0];
-                datetimeEnd = strData[1];
+                datetimeEnd = strData.Length > 1 ? strData[1] : "";
                 StationID = Request.Form["page1_jComboBox1"];
                 
                 

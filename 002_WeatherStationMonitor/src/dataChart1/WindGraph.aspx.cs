@@ -36,7 +36,7 @@ namespace WeatherStationMonitor.dataChart1
                 TimeSpan1 = Request.Form["page2_jEdit1"];
                 strData = TimeSpan1.Split('-');
                 datetimeStart = strData[0];
-                datetimeEnd = strData[1];
+                datetimeEnd = strData.Length > 1 ? strData[1] : "";
 
                 StationID = Request.Form["page2_jComboBox1"];
                 Channels = Request.Form["page2_jComboBox2"];

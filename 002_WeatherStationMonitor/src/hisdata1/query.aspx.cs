@@ -101,7 +101,7 @@ namespace WeatherStationMonitor.hisdata1
         public void CreateExcel(DataTable dt, string FileType, string FileName)
         {
             Response.Clear();
-            Response.Charset = "UTF-8";
+            Response.Charset = "GB2312";
             Response.Buffer = true;
             Response.ContentEncoding = Encoding.GetEncoding("GB2312");
             Response.AppendHeader("Content-Disposition", "attachment;filename=\"" + HttpUtility.UrlEncode(FileName, System.Text.Encoding.UTF8) + ".xls\"");
@@ -143,7 +143,7 @@ namespace WeatherStationMonitor.hisdata1
             string[] str = page1_jEdit1.Split('-');
             if (page1_jComboBox1 == "all")
             {
-                SQLQuery = query.GetSql2(0, 1800, str[0].ToString(), str[1].ToString());
+                SQLQuery = query.GetSql2(0, 1800, str[0].ToString(), str.Length > 1 ? str[1] : "");
                 List<Winds> list = hisdata.GetList(SQLQuery);
                 StringBuilder stb1 = new StringBuilder();
                 foreach (Winds ws in list)
@@ -155,7 +155,7 @@ namespace WeatherStationMonitor.hisdata1
             }
             else
             {
-                SQLQuery = query.GetSql1(0, 1800, str[0].ToString(), str[1].ToString(), page1_jComboBox1);
+                SQLQuery = query.GetSql1(0, 1800, str[0].ToString(), str.Length > 1 ? str[1] : "", page1_jComboBox1);
                 List<Winds> list = hisdata.GetList(SQLQuery);
                 StringBuilder stb1 = new StringBuilder();
                 foreach (Winds ws in list)
@@ -175,13 +175,13 @@ namespace WeatherStationMonitor.hisdata1
             if (page1_jComboBox1 == "all")
             {
 
-                SQLQuery = query.GetSql2(0, 1800, str[0].ToString(), str[1].ToString());
+                SQLQuery = query.GetSql2(0, 1800, str[0].ToString(), str.Length > 1 ? str[1] : "");
                 DataTable dt = hisdata.GetDataTable1(SQLQuery);
                 CreateExcel(dt, "application/ms-excel", "全站历史数据导出");
             }
             else
             {
-                SQLQuery = query.GetSql1(0, 1800, str[0].ToString(), str[1].ToString(), page1_jComboBox1);
+                SQLQuery = query.GetSql1(0, 1800, str[0].ToString(), str.Length > 1 ? str[1] : "", page1_jComboBox1);
                 DataTable dt = hisdata.GetDataTable1(SQLQuery);
                 CreateExcel(dt, "application/ms-excel", page1_jComboBox1 + "历史数据导出");
 
