@@ -21,13 +21,12 @@ namespace WeatherStationMonitor
                 info.UserPass = Request.Form["txtPwd"];
                 if (userInfoBLL.Login(info) == 1)
                 {
+                    Response.Cookies["userName"].Value = Server.UrlEncode(info.UserName);
+                    Response.Cookies["userName"].Expires = DateTime.Now.AddDays(7);
+                    Response.Cookies["userPass"].Expires = DateTime.Now.AddDays(-1);
                     Response.Redirect(@"./Default.aspx");
                 }
                 LoginMessage = "用户名或密码错误！";
-                Response.Cookies["userName"].Value = Server.UrlEncode(info.UserName);
-                Response.Cookies["userName"].Expires = DateTime.Now.AddDays(7);
-                Response.Cookies["userPass"].Value = Server.UrlEncode(info.UserPass);
-                Response.Cookies["userPass"].Expires = DateTime.Now.AddDays(7);
             }
             else
             {
@@ -40,8 +39,7 @@ namespace WeatherStationMonitor
 
                     Response.Cookies["userName"].Value = Server.UrlEncode(userName);
                     Response.Cookies["userName"].Expires = DateTime.Now.AddDays(7);
-                    Response.Cookies["userPass"].Value = Server.UrlEncode(userName);
-                    Response.Cookies["userPass"].Expires = DateTime.Now.AddDays(7);
+                    Response.Cookies["userPass"].Expires = DateTime.Now.AddDays(-1);
 
                 }
             }

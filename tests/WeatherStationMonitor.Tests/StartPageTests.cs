@@ -16,24 +16,27 @@ namespace WeatherStationMonitor.Tests
         }
 
         [Fact]
-        public void Login_RightPairRedirectsToDefault()
+        public void Login_RightPairRedirectsToDefaultAndTheNameComesBackFromTheCookie()
         {
-            var response = new Site().Post("login.aspx", "txtName", "admin", "txtPwd", "123456");
+            var site = new Site();
+            var response = site.Post("login.aspx", "txtName", "admin", "txtPwd", "123456");
             Assert.Equal(HttpStatusCode.Found, response.StatusCode);
             Assert.EndsWith("/Default.aspx", response.Headers.Location.ToString());
+            Assert.Equal("admin", site.Cookies.GetCookies(new Uri(Site.Root))["userName"].Value);
+            Assert.Null(site.Cookies.GetCookies(new Uri(Site.Root))["userPass"]);
+
+            Assert.Contains("name=\"txtName\" value=\"admin\"", site.Text("login.aspx"));
+            Assert.Contains("name=\"txtName\" value=\"\"", new Site().Text("login.aspx"));
         }
 
         [Fact]
-        public void Login_WrongPairShowsTheMessageAndTheNameComesBackFromTheCookie()
+        public void Login_WrongPairShowsTheMessageAndKeepsNoCookie()
         {
             var site = new Site();
             var response = site.Post("login.aspx", "txtName", "admin", "txtPwd", "wrong");
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.Contains("<span id=\"outText\">用户名或密码错误！</span>", Site.Body(response));
-            Assert.Equal("admin", site.Cookies.GetCookies(new Uri(Site.Root))["userName"].Value);
-
-            Assert.Contains("name=\"txtName\" value=\"admin\"", site.Text("login.aspx"));
-            Assert.Contains("name=\"txtName\" value=\"\"", new Site().Text("login.aspx"));
+            Assert.Null(site.Cookies.GetCookies(new Uri(Site.Root))["userPass"]);
         }
 
         [Fact]
