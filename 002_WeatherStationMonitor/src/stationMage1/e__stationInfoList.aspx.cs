@@ -44,7 +44,7 @@ namespace WeatherStationMonitor.stationMage1
         protected HtmlTable page1_jDataGrid1;
         protected Button page1_jButton3;
 
-        public static int pageIndex = 1;
+        public int pageIndex = 1;
 
         public string datetimeStart;
         public string datetimeStartHour;
@@ -195,7 +195,7 @@ namespace WeatherStationMonitor.stationMage1
         public void CreateExcel(DataTable dt, string FileType, string FileName)
         {
             Response.Clear();
-            Response.Charset = "UTF-8";
+            Response.Charset = "GB2312";
             Response.Buffer = true;
             Response.ContentEncoding = Encoding.GetEncoding("GB2312");
             Response.AppendHeader("Content-Disposition", "attachment;filename=\"" + HttpUtility.UrlEncode(FileName, Encoding.UTF8) + ".xls\"");
