@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="e__stationInfoList.aspx.cs" Inherits="WeatherStationMonitor.stationMage1.stationInfoList" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="stationInfoList.aspx.cs" Inherits="WeatherStationMonitor.stationMage1.stationInfoList" %>
 <!DOCTYPE html>
 <html>
 <head>
