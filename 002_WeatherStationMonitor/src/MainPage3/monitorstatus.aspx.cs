@@ -80,11 +80,11 @@ namespace WeatherStationMonitor.MainPage3
             }
 
             //遍历添加数组，为前台绘图提供数据  
-            DateTime DateStart = DateTime.Now;
-            DateTime DateEnd = DateTime.Now.AddMinutes(-11);
+            DateTime DateEnd = DateTime.Now;
+            DateTime DateStart = DateTime.Now.AddMinutes(-11);
             // DateTime.ToString() uses the server's current culture, so the database must accept
             // that text as a date. Both bounds are exclusive in the query.
-            String strSql = GetSql2(DateEnd.ToString(), DateStart.ToString());
+            String strSql = GetSql2(DateStart.ToString(), DateEnd.ToString());
             hisdataBLL his = new hisdataBLL();
             List<Winds> listHis = his.GetList(strSql);
             StringBuilder htmlDataTime = new StringBuilder();
@@ -150,9 +150,9 @@ namespace WeatherStationMonitor.MainPage3
             }
 
             //遍历添加数组，为前台绘图提供数据  
-            DateTime DateStart = DateTime.Now;
-            DateTime DateEnd = DateTime.Now.AddMinutes(-11);
-            String strSql = GetSql2(DateEnd.ToString(), DateStart.ToString());
+            DateTime DateEnd = DateTime.Now;
+            DateTime DateStart = DateTime.Now.AddMinutes(-11);
+            String strSql = GetSql2(DateStart.ToString(), DateEnd.ToString());
             hisdataBLL his = new hisdataBLL();
             List<Winds> listHis = his.GetList(strSql);
             StringBuilder htmlDataTime = new StringBuilder();

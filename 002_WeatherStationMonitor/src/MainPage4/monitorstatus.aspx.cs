@@ -230,11 +230,11 @@ namespace WeatherStationMonitor.MainPage4
         /// </summary>
         private void GetStatus(DateTime dateTime)
         {
-            DateTime MySqlClr = DateTime.Now;
+            DateTime currentDT = DateTime.Now;
             // Math.Abs makes a timestamp up to 5 minutes in the future count as connected, as well
             // as one up to 5 minutes old. For example, a reading 4.9 minutes old gives "连接", and
             // one 5.0 minutes old gives "断开".
-            if (Math.Abs((MySqlClr - dateTime).TotalMinutes) < 5)
+            if (Math.Abs((currentDT - dateTime).TotalMinutes) < 5)
             {
                 CommStatus = "连接";
                 StatusColour = "#28FF28";

@@ -38,16 +38,11 @@ namespace WeatherStationMonitor.SystemParameter
 
         protected void BtnEndit_Click(object sender, EventArgs e)
         {
-            var s1 = this.page2_jEdit1.Value;
-            var s3 = this.page2_jEdit3.Value;
-            var s2 = this.page2_jEdit2.Value;
-            var s4 = this.page2_jEdit4.Value;
-
             SysParam sysParam = new SysParam();
-            sysParam.SysParamName = s1;
-            sysParam.SysParamType = s3;
-            sysParam.SysParamValue = s2;
-            sysParam.Comments = s4;
+            sysParam.SysParamName = this.page2_jEdit1.Value;
+            sysParam.SysParamType = this.page2_jEdit3.Value;
+            sysParam.SysParamValue = this.page2_jEdit2.Value;
+            sysParam.Comments = this.page2_jEdit4.Value;
 
             if (sysParamBLL.EditStations(sysParam))
             {

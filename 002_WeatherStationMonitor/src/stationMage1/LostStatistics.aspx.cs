@@ -50,9 +50,9 @@ namespace WeatherStationMonitor.stationMage1
 
                     StringBuilder strHtml = new StringBuilder();
                     SQLQuery = GetSql1(datetimeStart, datetimeEnd);
-                    LostStationsBLL ttt = new LostStationsBLL();
+                    LostStationsBLL lostStationsBLL = new LostStationsBLL();
 
-                    List<LostStations> ds = ttt.GetList(SQLQuery);
+                    List<LostStations> ds = lostStationsBLL.GetList(SQLQuery);
                     foreach (var item in ds)
                     {
                         strHtml.Append("{ A0: '" + JsEncode(item.StationName) + "', A1: '" + JsEncode(item.StataionID) + "', A2: '" + JsEncode(item.MechPosition) + "', A3: '" + JsEncode(item.DTUSign) + "', A4: '" + JsEncode(item.RemoteEndPoint) + "', A5: '" + item.DataTime + "', A6: '" + JsEncode(item.DtuSIM) + "', A7: '" + JsEncode(item.RescueName) + "', A8: '" + JsEncode(item.RescueIPhone) + "' },");

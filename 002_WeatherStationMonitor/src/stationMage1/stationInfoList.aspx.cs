@@ -172,11 +172,11 @@ namespace WeatherStationMonitor.stationMage1
             add.Addr = add.MechPosition;
             add.RemoteEndPoint = dtuIP;
 
-            bool xx5 = stationsBLL.AddStations(add);
+            bool added = stationsBLL.AddStations(add);
 
              
 
-            if (xx5)
+            if (added)
             {
                 Response.Redirect("stationInfoList.aspx");
             }
@@ -250,28 +250,28 @@ namespace WeatherStationMonitor.stationMage1
             string RescueIPhone = page1_jEdit18.Value;
             string DtuSIM = page1_jEdit19.Value;
             string MechPosition = page1_jEdit20.Value;
-            Stations add = new Stations();
-            add.InTime = dt;
-            add.StationType = "DZZ3";
-            add.timeInterval = "1";
-            add.setTime = "1";
+            Stations station = new Stations();
+            station.InTime = dt;
+            station.StationType = "DZZ3";
+            station.timeInterval = "1";
+            station.setTime = "1";
           
-            add.StationID = id;
-            add.Longitude = Longitude;
+            station.StationID = id;
+            station.Longitude = Longitude;
 
-            add.RescueName = RescueName;
-            add.NportIPPort = dtuIP;
+            station.RescueName = RescueName;
+            station.NportIPPort = dtuIP;
 
-            add.StationName = StationName;
+            station.StationName = StationName;
 
-            add.Altitude = Altitude;
-            add.Latitude = Latitude;
-            add.RescueIPhone = RescueIPhone;
-            add.DtuSIM = DtuSIM;
-            add.MechPosition = MechPosition;
-            add.DTUSign = dtuID;
-            bool xx5 = stationsBLL.EditStations(add);
-            if (xx5)
+            station.Altitude = Altitude;
+            station.Latitude = Latitude;
+            station.RescueIPhone = RescueIPhone;
+            station.DtuSIM = DtuSIM;
+            station.MechPosition = MechPosition;
+            station.DTUSign = dtuID;
+            bool edited = stationsBLL.EditStations(station);
+            if (edited)
             {
                 Response.Redirect("stationInfoList.aspx");
             }
@@ -280,8 +280,8 @@ namespace WeatherStationMonitor.stationMage1
         {
             string id = hidden1.Value;
 
-            bool xx5 = stationsBLL.DeleteStations(id);
-            if (xx5)
+            bool deleted = stationsBLL.DeleteStations(id);
+            if (deleted)
             {
                 Response.Redirect("stationInfoList.aspx");
             }
