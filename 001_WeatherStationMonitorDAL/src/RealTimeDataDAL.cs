@@ -136,7 +136,7 @@ namespace WeatherStationMonitor.DAL
         {
             // A null StationID is bound as an empty string rather than as a parameter with no
             // value.
-            DataTable dt = SqlHelper.ExecuteDataTable("select * from T_LiveData where  StationID=@StationID;", new SqlParameter("@StationID", (object)StationID ?? string.Empty));
+            DataTable dt = SqlHelper.ExecuteDataTable("select * from T_LiveData where  StationID=@StationID;", new SqlParameter("@StationID", StationID ?? string.Empty));
 
 
 
@@ -190,7 +190,7 @@ namespace WeatherStationMonitor.DAL
         {
             // Runs the same query as GetList(string). This mapping fills every weather field and
             // also requires MechPosition and StationName columns in the result.
-            DataTable dt = SqlHelper.ExecuteDataTable("select * from T_LiveData where  StationID=@StationID;", new SqlParameter("@StationID", (object)StationID ?? string.Empty));
+            DataTable dt = SqlHelper.ExecuteDataTable("select * from T_LiveData where  StationID=@StationID;", new SqlParameter("@StationID", StationID ?? string.Empty));
 
 
 
@@ -257,7 +257,7 @@ namespace WeatherStationMonitor.DAL
             // Uses Oracle syntax: the bind variable is :StationID, the parameter name has no
             // colon, and there is no trailing semicolon, which the Oracle client rejects. With a
             // single parameter, binding by position gives the same result as binding by name.
-            DataTable dt = OracleHelper.ExecuteDataTable("select * from T_LiveData where  StationID=:StationID", new OracleParameter("StationID", (object)StationID ?? string.Empty));
+            DataTable dt = OracleHelper.ExecuteDataTable("select * from T_LiveData where  StationID=:StationID", new OracleParameter("StationID", StationID ?? string.Empty));
 
 
 

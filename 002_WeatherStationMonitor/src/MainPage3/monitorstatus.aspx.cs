@@ -56,7 +56,6 @@ namespace WeatherStationMonitor.MainPage3
 
 
             List<Winds> list = realBLL.GetList();
-            StringBuilder html = new StringBuilder();
 
             foreach (Winds model in list)
             {
@@ -127,7 +126,6 @@ namespace WeatherStationMonitor.MainPage3
             RealTimeDataBLL realBLL = new RealTimeDataBLL();
 
             List<Winds> list = realBLL.GetList();
-            StringBuilder html = new StringBuilder();
 
             //遍历添加实时数据
             foreach (Winds model in list)

@@ -29,8 +29,6 @@ namespace WeatherStationMonitor.baiduMapOffline
 
             System.Collections.Generic.List<WeatherStationMonitor.Model.Winds> dt = realTimeDataBLL.GetList();//获取数据
 
-            StringBuilder builder1 = new StringBuilder();
-
             foreach (WeatherStationMonitor.Model.Winds rows in dt)
             {
                 if (rows.StationId == "T0001")
@@ -83,12 +81,7 @@ namespace WeatherStationMonitor.baiduMapOffline
 
         public static String GetICOColor(DateTime dateTime)
         {
-            DateTime dateTime1 = DateTime.Now;
-
-
-            double _totalNumber = (dateTime1 - dateTime).TotalMinutes;
-
-            if (Math.Abs(_totalNumber) < 5)
+            if (Math.Abs((DateTime.Now - dateTime).TotalMinutes) < 5)
             {
                 return "green.png";
             }
@@ -101,8 +94,6 @@ namespace WeatherStationMonitor.baiduMapOffline
         protected void btnAjax_Click(object sender, EventArgs e)
         {
             System.Collections.Generic.List<WeatherStationMonitor.Model.Winds> dt = realTimeDataBLL.GetList();//获取数据
-
-            StringBuilder builder1 = new StringBuilder();
 
             foreach (WeatherStationMonitor.Model.Winds rows in dt)
             {

@@ -36,7 +36,6 @@ namespace WeatherStationMonitor.dataChart
                 StationID = Request.Form["page1_jComboBox1"];
                 
                 
-                StringBuilder builder1 = new StringBuilder();
                 StringBuilder builder2 = new StringBuilder();
                 StringBuilder builder3 = new StringBuilder();
 
@@ -58,7 +57,6 @@ namespace WeatherStationMonitor.dataChart
             }
             else
             {
-                StringBuilder builder1 = new StringBuilder();
                 StringBuilder builder2 = new StringBuilder();
                 StringBuilder builder3 = new StringBuilder();
                 SQLQuery = GetSql("2018/10/15 10:00:36", "2018/10/15 10:52:36", "T0000");

@@ -42,7 +42,6 @@ namespace WeatherStationMonitor.dataChart1
                 Channels = Request.Form["page2_jComboBox2"];
 
 
-                    StringBuilder builder1 = new StringBuilder();
                     StringBuilder builder2 = new StringBuilder();
                     StringBuilder builder3 = new StringBuilder();
 
@@ -117,7 +116,6 @@ namespace WeatherStationMonitor.dataChart1
             }
             else
             {
-                StringBuilder builder1 = new StringBuilder();
                 StringBuilder builder2 = new StringBuilder();
                 StringBuilder builder3 = new StringBuilder();
                 SQLQuery = GetSql("2018/11/8 12:00:36", "2018/11/8 14:52:36", "T0001");

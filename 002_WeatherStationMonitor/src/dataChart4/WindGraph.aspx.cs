@@ -44,7 +44,6 @@ namespace WeatherStationMonitor.dataChart4
                     DateTime dateTime = DateTime.Now;
                     this.Date = dateTime.ToShortDateString();
                     StringBuilder builder1 = new StringBuilder();
-                    StringBuilder builder2 = new StringBuilder();
                     for (int i = 0; i < 10; i++)
                     {
                         builder1.AppendFormat("<tr><td height='28'align='center' >{0}</td><td align='center'>{1}</td><td align='center'>{2}</td><td align='center'>{3}</td><td align='center'>{4}</td><td align='center'>{5}</td><td align='center'>{6}</td><td align='center'>{7}</td><td align='center'>{8}</td><td align='center'>{9}</td><td align='center'>{10}</td><td>{11}</td><td>{12}</td></tr>", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;", "&nbsp;");
@@ -55,7 +54,6 @@ namespace WeatherStationMonitor.dataChart4
                 }
                 else
                 {
-                    StringBuilder builder1 = new StringBuilder();
                     StringBuilder builder2 = new StringBuilder();
                     StringBuilder builder3 = new StringBuilder();
 
@@ -80,7 +78,6 @@ namespace WeatherStationMonitor.dataChart4
             }
             else
             {
-                StringBuilder builder1 = new StringBuilder();
                 StringBuilder builder2 = new StringBuilder();
                 StringBuilder builder3 = new StringBuilder();
                 SQLQuery = windGraph.GetSql("2018/10/15 10:00:36", "2018/10/15 10:52:36", "T0001");

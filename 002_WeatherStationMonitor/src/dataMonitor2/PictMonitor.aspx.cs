@@ -101,9 +101,7 @@ namespace WeatherStationMonitor.dataMonitor2
 
         private void GetStatus(DateTime dateTime)
         {
-            DateTime dateTime2 = DateTime.Now;
-            double totalMinutes = (dateTime2 - dateTime).TotalMinutes;
-            if (System.Math.Abs(totalMinutes) < (double)5)
+            if (System.Math.Abs((DateTime.Now - dateTime).TotalMinutes) < 5)
             {
                 this.CommStatus = "连接";
             }

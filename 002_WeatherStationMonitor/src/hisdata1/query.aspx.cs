@@ -78,7 +78,7 @@ namespace WeatherStationMonitor.hisdata1
         {
     
             string sql = "SELECT * FROM (SELECT StationID,DataTime,WindDirection,WindSpeed,WindDirection2,WindSpeed2,WindDirection10,WindSpeed10,WindSpeedMaxDirection,WindSpeedMax,WindSpeedMaxTime,WindSpeedExtreDirection,WindSpeedExtre,WindSpeedExtreTime,MinuteRainRAT,HourRainRAT,AirTemperature,AirTemperatureMax,AirTemperatureMaxTime,AirTemperatureMin,AirTemperatureMinTime,Humidity,HumidityMin,HumidityMinTime,VaporPressure,TemperatureDewPoint,AirPressure,AirPressureMax,AirPressureMaxTime,AirPressureMin,AirPressureMinTime,RemoteEndPoint,Voltage,InstantStatus,row_number()over(order by id)as num from T_HisData WHERE  DataTime BETWEEN '" + EscapeSql(datetimeStart) + "' And '" + EscapeSql(datetimeEnd) + "') as t WHERE t.num>=" + start + "and t.num<=" + end + "";
-            return sql == null ? "" : sql;
+            return sql;
         }
 
 
@@ -106,7 +106,6 @@ namespace WeatherStationMonitor.hisdata1
             Response.ContentEncoding = Encoding.GetEncoding("GB2312");
             Response.AppendHeader("Content-Disposition", "attachment;filename=\"" + HttpUtility.UrlEncode(FileName, System.Text.Encoding.UTF8) + ".xls\"");
             Response.ContentType = FileType;
-            string colHeaders = string.Empty;
             string strResult = string.Empty;
             strResult = "台站号\t时间\t风向(°)\t风速(m/s)\t2分钟平均风速的风向(°)\t2分钟平均风速(m/s)\t10分钟平均风速风向(°)\t10分钟平均风速(m/s)\t最大风速的风向(°)\t最大风速(m/s)\t最大风速的时间\t极大风速的风向(°)\t极大风速(m/s)\t极大风速的时间\t分钟雨量(mm/Min)\t小时雨量(mm/H)\t气温(℃)\t最高气温(℃)\t最高气温出现的时间\t最低气温(℃)\t最低气温出现的时间\t相对湿度(%)\t最小相对湿度\t最小相对湿度出现的时间\t水气压\t露点温度\t本站气压\t最高本站气压\t最高本站气压出现时间\t最低本站气压\t最低本站气压时间\tRemoteEndPoint\t电压值(v)\t及时率状态位\t此表行数\n";
             Response.Output.Write(strResult);

@@ -63,8 +63,7 @@ namespace WeatherStationMonitor.stationMage1
                 else
                 {
 
-                    DateTime td = System.DateTime.Now;
-                    Date = td.ToShortDateString();
+                    Date = System.DateTime.Now.ToShortDateString();
 
                     StringBuilder strHtml = new StringBuilder();
 

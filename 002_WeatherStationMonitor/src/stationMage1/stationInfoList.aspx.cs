@@ -200,7 +200,6 @@ namespace WeatherStationMonitor.stationMage1
             Response.ContentEncoding = Encoding.GetEncoding("GB2312");
             Response.AppendHeader("Content-Disposition", "attachment;filename=\"" + HttpUtility.UrlEncode(FileName, Encoding.UTF8) + ".xls\"");
             Response.ContentType = FileType;
-            string colHeaders = string.Empty;
             string ls_item = string.Empty;
             DataRow[] myRow = dt.Select();
             int i = 0;

@@ -22,7 +22,6 @@ namespace WeatherStationMonitor.tencentMap
         {
             RealTimeDataBLL realTimeDataBLL = new RealTimeDataBLL();
             List<Winds> ds = realTimeDataBLL.GetList();
-            StringBuilder strHtml = new StringBuilder();
             foreach (Winds item in ds)
             {
                 if (item.StationId == "T0003")
@@ -58,7 +57,6 @@ namespace WeatherStationMonitor.tencentMap
         {
             RealTimeDataBLL realTimeDataBLL = new RealTimeDataBLL();
             List<Winds> ds = realTimeDataBLL.GetList();
-            StringBuilder strHtml = new StringBuilder();
             foreach (Winds item in ds)
             {
                 if (item.StationId == "T0003")

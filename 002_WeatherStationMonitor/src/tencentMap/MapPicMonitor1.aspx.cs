@@ -21,7 +21,6 @@ namespace WeatherStationMonitor.tencentMap
         protected void Page_Load(object sender, EventArgs e)
         {
             List<Winds> ds = realTimeDataBLL.GetList();
-            StringBuilder strHtml = new StringBuilder();
             foreach (Winds item in ds)
             {
                 if (item.StationId == "T0001")
@@ -52,7 +51,6 @@ namespace WeatherStationMonitor.tencentMap
         protected void btnAjax_Click(object sender, EventArgs e)
         {
             List<Winds> ds = realTimeDataBLL.GetList();
-            StringBuilder strHtml = new StringBuilder();
             foreach (Winds item in ds)
             {
                 if (item.StationId == "T0001")
