@@ -4,8 +4,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build WeatherStationMonitor.slnx
-mkdir -p 002_WeatherStationMonitor/src/App_Data
-source web/start.sh 002_WeatherStationMonitor/src/App_Data/WeatherStationMonitor.db
+mkdir -p WeatherStationMonitor/src/App_Data
+source web/start.sh WeatherStationMonitor/src/App_Data/WeatherStationMonitor.db
 trap stop_site EXIT
 trap "exit 130" INT TERM
 echo "Serving http://127.0.0.1:8080/login.aspx (Ctrl+C stops)"
