@@ -15,9 +15,9 @@ namespace WeatherStationMonitor.BLL
             list = SysParamDAL.GetList();
             return list;
         }
-        public bool EditStations(SysParam sysParam)
+        public bool EditSysParam(SysParam sysParam)
         {
-            return SysParamDAL.EditStations(sysParam) > 0 ? true : false;
+            return SysParamDAL.EditSysParam(sysParam) > 0 ? true : false;
         }
     }
 }

@@ -128,8 +128,8 @@ namespace WeatherStationMonitor.Tests
             SqlHelper.ExecuteNonQuery("insert into T_SYSTEMPARAMETER(SYSPARAMNAME,SYSPARAMTYPE,SYSPARAMVALUE,comment) values('interval','time','5','minutes')");
             var sys = new SysParamBLL();
             Assert.Equal("5", Assert.Single(sys.GetList()).SysParamValue);
-            Assert.True(sys.EditStations(new SysParam { SysParamName = "interval", SysParamType = "time", SysParamValue = "10" }));
-            Assert.False(sys.EditStations(new SysParam { SysParamName = "missing" }));
+            Assert.True(sys.EditSysParam(new SysParam { SysParamName = "interval", SysParamType = "time", SysParamValue = "10" }));
+            Assert.False(sys.EditSysParam(new SysParam { SysParamName = "missing" }));
             Assert.Equal("10", sys.GetList().Single().SysParamValue);
 
             SqlHelper.ExecuteNonQuery("insert into T_smsWarningUser(smsUserName,smsUserIPhone,smsUserGroup,smsPerLock) values('duty','13800000000','1,2','0')");

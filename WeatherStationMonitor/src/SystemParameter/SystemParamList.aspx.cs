@@ -44,7 +44,7 @@ namespace WeatherStationMonitor.SystemParameter
             sysParam.SysParamValue = this.page2_jEdit2.Value;
             sysParam.Comments = this.page2_jEdit4.Value;
 
-            if (sysParamBLL.EditStations(sysParam))
+            if (sysParamBLL.EditSysParam(sysParam))
             {
                 Response.Redirect("SystemParamList.aspx");
             }

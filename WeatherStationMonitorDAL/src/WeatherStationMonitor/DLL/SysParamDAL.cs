@@ -44,7 +44,7 @@ namespace WeatherStationMonitor.DLL
         /// 修改系统参数
         /// </summary>
         /// <returns></returns>
-        public int EditStations(SysParam sysParam)
+        public int EditSysParam(SysParam sysParam)
         {
             return SqlHelper.ExecuteNonquery("UPDATE T_SYSTEMPARAMETER SET SYSPARAMTYPE=@SysParamType,SYSPARAMVALUE=@SysParamValue,comment=@Comments Where SYSPARAMNAME =@SysParamName ",
                 new SqlParameter("@SysParamName", SqlNull(sysParam.SysParamName)),
